@@ -38,6 +38,7 @@ public class AdsController : MonoBehaviour
 
     void Start()
     {
+        AndroidAdMobController.instance.OnInterstitialLoaded += OnInterstisialsLoaded;
     }
 
 

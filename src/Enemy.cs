@@ -1283,9 +1283,9 @@ public class Enemy : MonoBehaviour
 		}
 		if (UpgradeEffBow3 > 0) {
 			int chance = Random.Range (0, 100);
-			// Only with an ice-effect upgrade, 10% of ice hits freeze the enemy for 4 seconds and
+			// Only with an ice-effect upgrade, 20% of ice hits freeze the enemy for 4 seconds and
 			// then deal dameIce.
-			if (chance < 10) {
+			if (chance < 20) {
 				StartCoroutine (MinusHealth_Enemy());
 			}
 		}
@@ -1299,12 +1299,11 @@ public class Enemy : MonoBehaviour
 			red.GetComponent<TextMeshDamage> ().a = RedData;
 			red.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
 		}
-		// Unlike the other damage paths, this one never calls deathEnemy, so no score or death
-		// sound is given.
 		if (healthMax <= 0)
 		{
 			checkDeath = true;
 			Destroy(gameObject, 2);
+			deathEnemy();
 		}
 	}
 

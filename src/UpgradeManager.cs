@@ -1237,10 +1237,10 @@ public class UpgradeManager : MonoBehaviour
 				}
 				break;
 			case 3:
-				if (this.starAll >= 15 && this.index7 < 4)
+				if (this.starAll >= 18 && this.index7 < 4)
 				{
 					this.index7++;
-					this.starAll -= 15;
+					this.starAll -= 18;
 				}
 				else
 				{
@@ -1689,6 +1689,7 @@ public class UpgradeManager : MonoBehaviour
 	/// </summary>
 	private void Restore()
 	{
+		InAppController.scriptUpgrade = this;
 		ISN_Singleton<IOSInAppPurchaseManager>.Instance.RestorePurchases();
 	}
 
