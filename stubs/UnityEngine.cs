@@ -175,14 +175,9 @@ namespace UnityEngine
             return default(T);
         }
 
-        public void SendMessage(string methodName)
+        public T[] GetComponents<T>()
         {
-            Engine.Send(this, methodName, null);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            Engine.Send(this, methodName, value);
+            return components.OfType<T>().ToArray();
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)
@@ -245,7 +240,7 @@ namespace UnityEngine
         }
     }
 
-    public class Transform : Component
+    public class Transform : Component, IEnumerable
     {
         private Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -293,6 +288,14 @@ namespace UnityEngine
                 position = p;
                 rotation = r;
             }
+        }
+
+        /// <summary>
+        /// The children, as the engine's transform lists them.
+        /// </summary>
+        public IEnumerator GetEnumerator()
+        {
+            return children.ToList().GetEnumerator();
         }
 
         public Transform Find(string childName)
@@ -421,14 +424,7 @@ namespace UnityEngine
             Time.deltaTime = seconds * Time.timeScale;
             Time.timeSinceLevelLoad += Time.deltaTime;
             List<MonoBehaviour> scripts = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
-            foreach (MonoBehaviour mb in scripts)
-            {
-                if (mb.enabled && mb.awoken && !mb.started && mb.gameObject.activeInHierarchy)
-                {
-                    mb.started = true;
-                    Call(mb, "Start", null, false);
-                }
-            }
+            scripts.ForEach(Begin);
             foreach (MonoBehaviour mb in scripts)
             {
                 if (mb.enabled && mb.started && mb.gameObject.activeInHierarchy)
@@ -466,6 +462,18 @@ namespace UnityEngine
                     destroys.Remove(pair);
                     DestroyNow(pair.Key);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Runs Start once, before the script's first Update or contact.
+        /// </summary>
+        private static void Begin(MonoBehaviour mb)
+        {
+            if (mb.enabled && mb.awoken && !mb.started && mb.gameObject.activeInHierarchy)
+            {
+                mb.started = true;
+                Call(mb, "Start", null, false);
             }
         }
 
@@ -648,6 +656,7 @@ namespace UnityEngine
             {
                 return false;
             }
+            a.components.Concat(b.components).OfType<MonoBehaviour>().ToList().ForEach(Begin);
             Send(a, "OnTriggerEnter2D", cb);
             Send(b, "OnTriggerEnter2D", ca);
             Send(a, "OnCollisionEnter2D", new Collision2D(b));
