@@ -118,8 +118,7 @@ public static class Screens
     {
         SelectMapManager s = m.AddComponent<SelectMapManager>();
         s.select = Many("select", 4, m);
-        Button("bowNormal", m, "PickBowNormal", m, -1, true);
-        s.BowAll = new GameObject[] { Button("bowFire", m, "PickBowFire", m, -1, false), Button("bowPoison", m, "PickBowPoison", m, -1, false), Button("bowIce", m, "PickBowIce", m, -1, false) };
+        s.BowAll = BowButtons(m);
         s.Bows = s.BowAll;
         s.Lock_stage = new GameObject[50];
         s.sao1 = new GameObject[50];
@@ -148,8 +147,7 @@ public static class Screens
     {
         CheckPointManger c = m.AddComponent<CheckPointManger>();
         c.select = Many("select", 4, m);
-        Button("bowNormal", m, "PickBowNormal", m, -1, true);
-        c.BowAll = new GameObject[] { Button("bowFire", m, "PickBowFire", m, -1, false), Button("bowPoison", m, "PickBowPoison", m, -1, false), Button("bowIce", m, "PickBowIce", m, -1, false) };
+        c.BowAll = BowButtons(m);
     }
 
     private static void Upgrade(GameObject m)
@@ -200,14 +198,11 @@ public static class Screens
 
     private static void GamePlay(GameObject m)
     {
-        Make("Main Camera", m).tag = "MainCamera";
-        m.transform.Find("Main Camera").gameObject.AddComponent<Camera>();
-        GameObject controller = Make("GameController", m);
-        controller.tag = "GameController";
+        Tagged("Main Camera", m, 0, 0, "MainCamera").AddComponent<Camera>();
+        GameObject controller = Tagged("GameController", m, 0, 0, "GameController");
         controller.AddComponent<CameraFollow>().tut4 = Make("tutorial4", controller, 0, 0, false);
 
-        GameObject tower = Make("Tower", m, -6, -1);
-        tower.tag = "Tower";
+        GameObject tower = Tagged("Tower", m, -6, -1, "Tower");
         TowerManager t = tower.AddComponent<TowerManager>();
         tower.AddComponent<SkeletonAnimation>();
         tower.AddComponent<Collider2D>();
@@ -224,15 +219,12 @@ public static class Screens
         attack.AddComponent<SkeletonAnimation>();
         attack.AddComponent<AttackOfTower>().attackTower = Button("attackButton", attack, "OnClickAttackOfTower", attack, -1, true);
 
-        GameObject wall = Make("Wall", m, -3.5f, -1.5f);
-        wall.tag = "Wall";
+        GameObject wall = Tagged("Wall", m, -3.5f, -1.5f, "Wall");
         wall.AddComponent<Collider2D>();
         wall.AddComponent<WallManager>().healthWallClip = Make("bar", wall, 0, 1.5f).AddComponent<tk2dClippedSprite>();
 
-        Make("Platform", m, 0, -3).tag = "Platform";
-        m.transform.Find("Platform").gameObject.AddComponent<Collider2D>();
-        Make("Iron", m, -4.5f, 1).tag = "Iron";
-        m.transform.Find("Iron").gameObject.AddComponent<Collider2D>();
+        Tagged("Platform", m, 0, -3, "Platform").AddComponent<Collider2D>();
+        Tagged("Iron", m, -4.5f, 1, "Iron").AddComponent<Collider2D>();
 
         GameObject fire = Prefab("fireEffect");
         fire.AddComponent<ParticleRenderer>();
@@ -299,6 +291,15 @@ public static class Screens
         EnemyPrefabs[7].GetComponent<Enemy>().GiantMonster = EnemyPrefabs[9];
     }
 
+    /// <summary>
+    /// The normal bow's button, then the fire, poison and ice bows' buttons, locked until the scripts open them.
+    /// </summary>
+    private static GameObject[] BowButtons(GameObject m)
+    {
+        Button("bowNormal", m, "PickBowNormal", m, -1, true);
+        return new GameObject[] { Button("bowFire", m, "PickBowFire", m, -1, false), Button("bowPoison", m, "PickBowPoison", m, -1, false), Button("bowIce", m, "PickBowIce", m, -1, false) };
+    }
+
     private static GameObject Arrow(string name, int type, GameObject fire)
     {
         GameObject a = Prefab(name);
@@ -346,6 +347,13 @@ public static class Screens
         go.transform.parent = parent == null ? null : parent.transform;
         go.transform.localPosition = new Vector3(x, y, 0);
         go.SetActive(active);
+        return go;
+    }
+
+    private static GameObject Tagged(string name, GameObject parent, float x, float y, string tag)
+    {
+        GameObject go = Make(name, parent, x, y);
+        go.tag = tag;
         return go;
     }
 

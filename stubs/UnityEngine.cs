@@ -12,14 +12,9 @@ namespace UnityEngine
     {
         private static int nextId;
         private readonly int id = ++nextId;
-        private string objectName;
         internal bool destroyed;
 
-        public virtual string name
-        {
-            get { return objectName; }
-            set { objectName = value; }
-        }
+        public string name { get; set; }
 
         public int GetInstanceID()
         {
@@ -195,18 +190,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-
-        public override string name
-        {
-            get { return gameObject.name; }
-            set { gameObject.name = value; }
-        }
-
-        public string tag
-        {
-            get { return gameObject.tag; }
-            set { gameObject.tag = value; }
-        }
 
         public T GetComponent<T>()
         {

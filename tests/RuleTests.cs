@@ -149,6 +149,6 @@ public class RuleTests : Play
         string printed = Run("wait 0.3");
         tower.get_dameEnemy(300);
         Assert.Equal(13, VariableSave.key_Star_All);
-        Assert.Single(printed.Split('\n').Where(l => l.Contains("[ad] interstitial")));
+        Assert.Single(printed.Split('\n'), l => l.Contains("[ad] interstitial"));
     }
 }
