@@ -360,7 +360,7 @@ namespace UnityEngine
         public static void EndLoad()
         {
             loading = false;
-            foreach (GameObject go in objects.ToList())
+            foreach (GameObject go in objects.Where(o => o.transform.parent == null).ToList())
             {
                 Awaken(go);
             }
@@ -369,7 +369,7 @@ namespace UnityEngine
         /// <summary>
         /// Takes the object and its children out of the scene, to be copied with Instantiate.
         /// </summary>
-        public static GameObject MakePrefab(GameObject go)
+        public static void MakePrefab(GameObject go)
         {
             objects.Remove(go);
             go.prefab = true;
@@ -377,7 +377,6 @@ namespace UnityEngine
             {
                 MakePrefab(child.gameObject);
             }
-            return go;
         }
 
         /// <summary>
@@ -647,7 +646,23 @@ namespace UnityEngine
             return true;
         }
 
+        private static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+
+        /// <summary>
+        /// The script's method of that name (taking at most one argument), or null; looked up once a type.
+        /// </summary>
         public static MethodInfo FindMethod(System.Type type, string methodName)
+        {
+            string key = type.FullName + "." + methodName;
+            MethodInfo found;
+            if (!methods.TryGetValue(key, out found))
+            {
+                found = methods[key] = LookUp(type, methodName);
+            }
+            return found;
+        }
+
+        private static MethodInfo LookUp(System.Type type, string methodName)
         {
             for (System.Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
