@@ -125,6 +125,7 @@ public class Session
         {
             screen = name;
             Console.WriteLine("[screen] " + name);
+            Frames(1);
         }
         else
         {

@@ -1,6 +1,7 @@
 // Stand-in for the skeleton-animation runtime (SkeletonAnimation, Spine.AnimationState, Spine.Event,
 // Spine.Skeleton). There is no animation data here: the state keeps the current animation's name, and the host
-// plays the timeline by firing keyed events or completing the animation. A state whose TimeScale is 0 fires nothing.
+// plays the timeline by firing keyed events or completing the animation. A state whose TimeScale is 0 fires nothing,
+// nor does any while the game is paused (Time.timeScale 0).
 using UnityEngine;
 
 public class SkeletonAnimation : MonoBehaviour
@@ -39,10 +40,7 @@ namespace Spine
         /// </summary>
         public void FireEvent(string name)
         {
-            if (TimeScale != 0 && Event != null)
-            {
-                Event(this, 0, new Event(name));
-            }
+            Play(Event, this, 0, new Event(name));
         }
 
         /// <summary>
@@ -50,9 +48,29 @@ namespace Spine
         /// </summary>
         public void CompleteAnimation()
         {
-            if (TimeScale != 0 && Complete != null)
+            Play(Complete, this, 0, 1);
+        }
+
+        /// <summary>
+        /// Calls each handler unless the state or the game stands still; a handler's exception is reported as the
+        /// engine reports a script's.
+        /// </summary>
+        private void Play(System.Delegate handlers, params object[] args)
+        {
+            if (TimeScale == 0 || Time.timeScale == 0 || handlers == null)
             {
-                Complete(this, 0, 1);
+                return;
+            }
+            foreach (System.Delegate handler in handlers.GetInvocationList())
+            {
+                try
+                {
+                    handler.DynamicInvoke(args);
+                }
+                catch (System.Reflection.TargetInvocationException e)
+                {
+                    Engine.Report((MonoBehaviour)handler.Target, handler.Method.Name, e.InnerException);
+                }
             }
         }
     }

@@ -697,7 +697,7 @@ namespace UnityEngine
         /// <summary>
         /// As the engine does, an exception in a script is logged and the game goes on.
         /// </summary>
-        private static void Report(MonoBehaviour mb, string methodName, System.Exception e)
+        internal static void Report(MonoBehaviour mb, string methodName, System.Exception e)
         {
             System.Console.WriteLine("[exception] " + mb.GetType().Name + "." + methodName + ": " + e.GetType().Name + ": " + e.Message);
         }

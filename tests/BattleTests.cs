@@ -175,6 +175,8 @@ public class BattleTests : Play
         Assert.Contains("[leaderboard] submit", later);
         Assert.Equal(1, GameManager.GetInstance().intCountGame);
         Assert.Equal(0, Time.timeScale);
+        Run("event " + enemy.gameObject.GetInstanceID() + " attack");
+        Assert.Equal(0, Health());
     }
 
     [Fact]

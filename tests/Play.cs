@@ -61,12 +61,9 @@ public abstract class Play : IDisposable
         return output.ToString().Substring(from);
     }
 
-    /// <summary>
-    /// Loads the screen and runs its first frame, so that its scripts have started.
-    /// </summary>
     protected string Scene(string name)
     {
-        return Run("scene " + name, "frame");
+        return Run("scene " + name);
     }
 
     protected static GameObject Obj(string name)

@@ -49,7 +49,7 @@ public class ScreenTests : Play
         Run("click OnclickSoundOn");
         Assert.Equal(0, VariableSave.key_sound);
         Assert.True(Obj("SoundOff").activeSelf);
-        Assert.DoesNotContain("[sound]", Run("scene GamePlay", "frame", "press 672 224", "release 672 224"));
+        Assert.DoesNotContain("[sound]", Run("scene GamePlay", "press 672 224", "release 672 224"));
 
         Scene("SelectHero");
         Run("click OnclickSoundOff");
@@ -57,10 +57,11 @@ public class ScreenTests : Play
         Assert.Contains("[level] Loading", Run("click OnclickBegin"));
         Assert.Equal(2, VariableSave.index);
         Assert.Equal("Loading", session.screen);
-        Run("frame 59");
+        Run("frame 58");
         Assert.Equal("Loading", session.screen);
         Run("frame");
         Assert.Equal("SelectMap", session.screen);
+        Assert.Contains("[level] Loading", Run("click OnclickMap 1"));
     }
 
     [Fact]
