@@ -53,6 +53,8 @@ public class TowerManager : MonoBehaviour
                 GameManager.GetInstance().healthTower = 3000;
                 break;
         }
+        GameManager.GetInstance().AllEnemy.Clear();
+        GameManager.GetInstance().Score = 0;
         GameLeaderboard.CreateUser(GameConstants.facebookId, GameConstants.password, GameConstants.email,
                    GameConstants.userName, GameConstants.gender);
     }

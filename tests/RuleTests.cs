@@ -136,14 +136,25 @@ public class RuleTests : Play
     }
 
     [Fact]
+    public void ANewStageStartsWithNoScoreAndNoEnemiesOfTheLast()
+    {
+        GameManager.GetInstance().stage = 51;
+        Scene("GamePlay");
+        Spawn(0, 3);
+        GameManager.GetInstance().Score = 500;
+        Run("scene CheckPoint", "click Onclickstart");
+        Assert.Equal(0, GameManager.GetInstance().Score);
+        Assert.Empty(GameManager.GetInstance().AllEnemy);
+    }
+
+    [Fact]
     public void LossLogicRunsOnce()
     {
         VariableSave.key_Star_All = 10;
         GameManager.GetInstance().stage = 51;
-        GameManager.GetInstance().Score = 3000;
         Scene("GamePlay");
+        GameManager.GetInstance().Score = 3000;
         TowerManager tower = Obj("Tower").GetComponent<TowerManager>();
-        Run("frame");
         tower.get_dameEnemy(1000);
         tower.get_dameEnemy(300);
         string printed = Run("wait 0.3");
