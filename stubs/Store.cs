@@ -1,5 +1,6 @@
 // Plain stand-in for the in-app store (ISN_Singleton, IOSInAppPurchaseManager). There is no store here: it answers
-// unpaid, so every buy fails and a restore brings back nothing, unless a test's own call sets paying.
+// unpaid, so every buy fails and a restore brings back nothing, unless a test's own call sets paying. A restore
+// brings back only what stays owned (the hero); the star packs (ids ending in "star") are used up when bought.
 using System;
 using System.Collections.Generic;
 
@@ -28,7 +29,7 @@ public class IOSStoreKitResult
 
 public class IOSInAppPurchaseManager : ISN_Singleton<IOSInAppPurchaseManager>
 {
-    private readonly List<string> owned = new List<string>();
+    private readonly HashSet<string> owned = new HashSet<string>();
 
     /// <summary>
     /// Stand-in only, for tests: the store takes the payment.
@@ -43,7 +44,7 @@ public class IOSInAppPurchaseManager : ISN_Singleton<IOSInAppPurchaseManager>
     public void BuyProduct(string productId)
     {
         InAppPurchaseState state = paying ? InAppPurchaseState.Purchased : InAppPurchaseState.Failed;
-        if (paying)
+        if (paying && !productId.EndsWith("star"))
         {
             owned.Add(productId);
         }
@@ -54,7 +55,7 @@ public class IOSInAppPurchaseManager : ISN_Singleton<IOSInAppPurchaseManager>
     public void RestorePurchases()
     {
         Console.WriteLine("[store] restore: " + owned.Count + " product(s)");
-        foreach (string productId in owned.ToArray())
+        foreach (string productId in owned)
         {
             OnTransactionComplete(new IOSStoreKitResult { ProductIdentifier = productId, State = InAppPurchaseState.Restored });
         }

@@ -203,7 +203,7 @@ public class ScreenTests : Play
     }
 
     [Fact]
-    public void StarPackGrantsNothingUnpaidAndItsStarsWhenPaidAndRestored()
+    public void StarPackGrantsNothingUnpaidAndItsStarsWhenPaid()
     {
         Scene("Upgrade");
         Run("click OnclickStar");
@@ -213,11 +213,23 @@ public class ScreenTests : Play
         ISN_Singleton<IOSInAppPurchaseManager>.Instance.paying = true;
         Run("click OnclickBuy2");
         Assert.Equal(40, VariableSave.key_Star_All);
+    }
+
+    [Fact]
+    public void RestoreOnANewDeviceBringsTheBoughtHeroBackAndNoStars()
+    {
+        ISN_Singleton<IOSInAppPurchaseManager>.Instance.paying = true;
+        Scene("Upgrade");
+        Run("click OnclickShop", "click OnclickShopAll 12", "click OnclickBuy", "click OnclickStar", "click OnclickBuy2");
+        Assert.Equal(40, VariableSave.key_Star_All);
 
         InAppController.scriptUpgrade = null;
+        session.Start();
         Scene("Upgrade");
+        Assert.Equal(0, VariableSave.key_HeroGirl);
         Run("click Restore");
-        Assert.Equal(80, VariableSave.key_Star_All);
+        Assert.Equal(1, VariableSave.key_HeroGirl);
+        Assert.Equal(0, VariableSave.key_Star_All);
     }
 
     [Fact]
