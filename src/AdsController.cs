@@ -60,6 +60,7 @@ public class AdsController : MonoBehaviour
 
         if (IsInterstisialsAdReady)
         {
+            IsInterstisialsAdReady = false;
             AndroidAdMobController.instance.ShowInterstitialAd();
         }
         else//这里是为了当预加载失败时没有广告时，会重新尝试加载广告

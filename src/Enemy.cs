@@ -563,7 +563,7 @@ public class Enemy : MonoBehaviour
         }
     }
     //complete animation
-    void OnCompleteAnimation(AnimationState state, int trackIndex, int count)
+    void OnCompleteAnimation(Spine.AnimationState state, int trackIndex, int count)
 
     {
         // This compares the AnimationState's string form with "attack". Only type 9 deals its
@@ -591,7 +591,7 @@ public class Enemy : MonoBehaviour
         }
     }
 
-    void ActiveSkill(AnimationState state, int trackIndex, Spine.Event e)
+    void ActiveSkill(Spine.AnimationState state, int trackIndex, Spine.Event e)
     {
         // Damage and spawns fire on the "attack" event keyed in the Spine animation, so a hit
         // lines up with the swing frame rather than with the animation name being set in Update.

@@ -283,9 +283,8 @@ public class PlayerController : MonoBehaviour
 		Vector3 difference = new Vector3(posToLook.x, posToLook.y, posToLook.z) - people.transform.position;
 		float rotationZ = Mathf.Atan2(difference.y, difference.x) * Mathf.Rad2Deg;
 		Quaternion From = Quaternion.AngleAxis(rotationZ, Vector3.forward);
-		// The blend starts from this object's rotation, not from people's current rotation. Slerp
-		// clamps t to 1, so whenever deltaTime is 0.01 or more (100 fps or below) the turn snaps
-		// fully in one frame.
-		people.transform.rotation = Quaternion.Slerp(transform.rotation, From, Time.deltaTime * 100);
+		// The blend starts from people's current rotation. Slerp clamps t to 1, so whenever deltaTime
+		// is 0.01 or more (100 fps or below) the turn snaps fully in one frame.
+		people.transform.rotation = Quaternion.Slerp(people.transform.rotation, From, Time.deltaTime * 100);
 	}
 }

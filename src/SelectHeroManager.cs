@@ -2,6 +2,7 @@
 
 using UnityEngine;
 using System;
+using System.Collections;
 
 #endregion
 
@@ -141,17 +142,19 @@ public class SelectHeroManager : MonoBehaviour
     {
         if (DisplayPublisher != null)
         {
-            OpenFacebookPage();
+            StartCoroutine(OpenFacebookPage());
         }
     }
 
-    private void OpenFacebookPage()
+    private IEnumerator OpenFacebookPage()
     {
-        // If the Facebook app opened, the game usually pauses, so more than a second passes. If a
-        // second or less has passed, the app did not open and the web page is used.
-        float time = Time.timeSinceLevelLoad;
+        // If the Facebook app opened, the game usually pauses before the check half a second later,
+        // so more than a second of real time passes. If a second or less has passed, the app did not
+        // open and the web page is used.
+        float time = Time.realtimeSinceStartup;
         Application.OpenURL("fb://profile/YOUR_FACEBOOK_PAGE_ID");
-        if (Time.timeSinceLevelLoad - time <= 1)
+        yield return new WaitForSeconds(0.5f);
+        if (Time.realtimeSinceStartup - time <= 1)
         {
             Application.OpenURL("https://www.facebook.com/SampleStudioPage/");
         }

@@ -68,15 +68,18 @@ public class TowerManager : MonoBehaviour
     public void get_dameEnemy(int damage)
     {
         GameManager.GetInstance().healthTower = GameManager.GetInstance().healthTower - damage;
-        StartCoroutine(ChangeAnimation());
+        if (GameManager.GetInstance().healthTower > 0)
+        {
+            StartCoroutine(ChangeAnimation());
+        }
         // isFatherLose makes the loss logic run only once, even if more hits arrive after health
         // reaches 0.
         if (GameManager.GetInstance().healthTower <= 0)
         {
+            GameManager.GetInstance().healthTower = 0;
             if (!isFatherLose)
             {
                 isFatherLose = true;
-                GameManager.GetInstance().healthTower = 0;
                 gameObject.GetComponent<SkeletonAnimation>().AnimationName = "bi thua";
                 // Stages 51 and above are endless mode. They score stars instead of showing the
                 // loss screen.
@@ -100,7 +103,10 @@ public class TowerManager : MonoBehaviour
     {
         gameObject.GetComponent<SkeletonAnimation>().AnimationName = "bi danh";
         yield return new WaitForSeconds(0.2f);
-        gameObject.GetComponent<SkeletonAnimation>().AnimationName = "dung im";
+        if (!isFatherLose)
+        {
+            gameObject.GetComponent<SkeletonAnimation>().AnimationName = "dung im";
+        }
     }
 
     IEnumerator Lose()

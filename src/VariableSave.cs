@@ -27,7 +27,7 @@ public class VariableSave : MonoBehaviour {
     public static int RemoveAds;
    	public static int Rate;
     public static VariableSave instance;
-    public static bool isFirst;
+    public static bool isFirst = true;
     public static int index;
 	void Awake () 
     {
@@ -127,12 +127,10 @@ public class VariableSave : MonoBehaviour {
             Rate = ES2.Load<int>("rate");
         else
             ES2.Save<int>(Rate, "rate");
-        // When the key is absent, true is written to storage while the field keeps its current
-        // value.
         if (ES2.Exists("key_isFirst"))
             isFirst = ES2.Load<bool>("key_isFirst");
         else
-            ES2.Save<bool>(true, "key_isFirst");
+            ES2.Save<bool>(isFirst, "key_isFirst");
         if (ES2.Exists("key_index"))
             index = ES2.Load<int>("key_index");
         else

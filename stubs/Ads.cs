@@ -74,6 +74,8 @@ public class AndroidAdMobController : SA_Singleton<AndroidAdMobController>
     /// </summary>
     public event Action OnInterstitialLoaded = delegate { };
 
+    private bool loaded;
+
     public void Init(string bannerUnitId)
     {
     }
@@ -84,6 +86,7 @@ public class AndroidAdMobController : SA_Singleton<AndroidAdMobController>
 
     public void LoadInterstitialAd()
     {
+        loaded = true;
         OnInterstitialLoaded();
     }
 
@@ -92,9 +95,16 @@ public class AndroidAdMobController : SA_Singleton<AndroidAdMobController>
         LoadInterstitialAd();
     }
 
+    /// <summary>
+    /// Shows the loaded interstitial, once; with none loaded nothing shows.
+    /// </summary>
     public void ShowInterstitialAd()
     {
-        Console.WriteLine("[ad] interstitial");
+        if (loaded)
+        {
+            loaded = false;
+            Console.WriteLine("[ad] interstitial");
+        }
     }
 }
 

@@ -405,6 +405,7 @@ namespace UnityEngine
             frameCount++;
             Time.deltaTime = seconds * Time.timeScale;
             Time.timeSinceLevelLoad += Time.deltaTime;
+            Time.realtimeSinceStartup += seconds;
             List<MonoBehaviour> scripts = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
             scripts.ForEach(Begin);
             foreach (MonoBehaviour mb in scripts)

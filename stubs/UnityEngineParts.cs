@@ -10,6 +10,7 @@ namespace UnityEngine
         public static float deltaTime;
         public static float timeScale = 1;
         public static float timeSinceLevelLoad;
+        public static float realtimeSinceStartup;
         public static float fixedDeltaTime = 0.02f;
     }
 

@@ -173,6 +173,7 @@ public class BattleTests : Play
         string later = Run("wait 1.6");
         Assert.Contains("[ad] interstitial", later);
         Assert.Contains("[leaderboard] submit", later);
+        Assert.Equal("bi thua", Obj("Tower").GetComponent<SkeletonAnimation>().AnimationName);
         Assert.Equal(1, GameManager.GetInstance().intCountGame);
         Assert.Equal(0, Time.timeScale);
         Run("event " + enemy.gameObject.GetInstanceID() + " attack");

@@ -20,6 +20,7 @@ public class ScreenTests : Play
 
         VariableSave.key_Star_All = 7;
         Run("pause");
+        Assert.True(ES2.Load<bool>("key_isFirst"));
         VariableSave.key_Star_All = 3;
         session.Start();
         Assert.Equal(7, VariableSave.key_Star_All);
@@ -45,6 +46,10 @@ public class ScreenTests : Play
         Assert.True(Obj("Boy").activeSelf);
         Assert.False(Obj("Girl").activeSelf);
         Assert.True(Obj("handBattle").activeSelf);
+        Assert.Contains("[url] https://", Run("click onClickMore", "wait 0.5"));
+        Assert.DoesNotContain("[url] https://", Run("click onClickMore"));
+        Time.realtimeSinceStartup += 5;
+        Assert.DoesNotContain("[url] https://", Run("wait 0.5"));
 
         Run("click OnclickSoundOn");
         Assert.Equal(0, VariableSave.key_sound);
@@ -247,6 +252,8 @@ public class ScreenTests : Play
     public void InterstitialLoadsFirstAndShowsOnceLoaded()
     {
         typeof(AdsController).GetField("IsInterstisialsAdReady", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        Assert.DoesNotContain("[ad] interstitial", Run("click CreateFullScreen"));
+        Assert.Contains("[ad] interstitial", Run("click CreateFullScreen"));
         Assert.DoesNotContain("[ad] interstitial", Run("click CreateFullScreen"));
         Assert.Contains("[ad] interstitial", Run("click CreateFullScreen"));
     }
