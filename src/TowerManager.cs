@@ -68,10 +68,6 @@ public class TowerManager : MonoBehaviour
     public void get_dameEnemy(int damage)
     {
         GameManager.GetInstance().healthTower = GameManager.GetInstance().healthTower - damage;
-        if (GameManager.GetInstance().healthTower > 0)
-        {
-            StartCoroutine(ChangeAnimation());
-        }
         // isFatherLose makes the loss logic run only once, even if more hits arrive after health
         // reaches 0.
         if (GameManager.GetInstance().healthTower <= 0)
@@ -96,6 +92,10 @@ public class TowerManager : MonoBehaviour
                 }
 
             }
+        }
+        else
+        {
+            StartCoroutine(ChangeAnimation());
         }
     }
 
