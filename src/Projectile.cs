@@ -18,7 +18,6 @@ public class Projectile : MonoBehaviour
     public int TypeOfBullet;
     private int upgradeEffBow1;
     private int damageBow;
-    private float distance;
     private int EffFireBow;
     private int EffIceBow;
     private int Bow_Ice;
@@ -27,7 +26,6 @@ public class Projectile : MonoBehaviour
     private int upgradePlayer3;
     private float upgradedame1;
     private float upgradedame2;
-    private float posdame;
     private int key_stage;
 
     #endregion
@@ -131,8 +129,7 @@ public class Projectile : MonoBehaviour
 
         // Example: hero 0 (200) at upgradePlayer1 level 3 (1.65) and upgradePlayer3 level 2 (0.65)
         // gives 214.5, which truncates to 214.
-        posdame = (damageBow * upgradedame1 * upgradedame2);
-        damageBow = (int)posdame;
+        damageBow = (int)(damageBow * upgradedame1 * upgradedame2);
 
         //// dame and effect from 11 to 40 stage
 
@@ -162,9 +159,8 @@ public class Projectile : MonoBehaviour
         if (!checkBow)
         {
             Vector3 posBow = GetComponent<Rigidbody2D>().velocity;
-            // The constant is 180/π, which converts radians to degrees so the sprite points along
-            // its flight path.
-            float angle = Mathf.Atan2(posBow.y, posBow.x)*57.29578f;
+            // Turns the sprite to point along its flight path.
+            float angle = Mathf.Atan2(posBow.y, posBow.x) * Mathf.Rad2Deg;
             transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
         }
     }
@@ -347,8 +343,7 @@ public class Projectile : MonoBehaviour
     {
         for (int i = 0; i < GameManager.GetInstance().AllEnemy.Count; i++)
         {
-            distance = Vector3.Distance(transform.position, GameManager.GetInstance().AllEnemy[i].transform.position);
-            if (distance < 1.5f)
+            if (Vector3.Distance(transform.position, GameManager.GetInstance().AllEnemy[i].transform.position) < 1.5f)
             {
                 GameManager.GetInstance().AllEnemy[i].gameObject.GetComponent<Enemy>().EffOfFire_Enemy(EffFireBow);
             }
