@@ -18,13 +18,13 @@ public class PlayerController : MonoBehaviour
 	public GameObject people;
 	public GameObject attackPoint;
 
-	private int index3;
+	private int upgradePlayer3;
 
 	void Start () 
 	{
 		// Read once per scene. An upgrade changed later in the same scene has no effect until this
 		// component starts again.
-		index3 = VariableSave.upgradePlayer3;
+		upgradePlayer3 = VariableSave.upgradePlayer3;
 		// Clears the pause flag on scene start so Update can run even if an earlier scene left it
 		// set.
 		GameManager.isPause = false;
@@ -76,7 +76,7 @@ public class PlayerController : MonoBehaviour
 				{
 					// Level 0 fires one arrow, levels 1 and 2 fire two, and levels 3 and 4 fire
 					// three. A negative level or a level of 5 or more fires nothing.
-					if(index3 == 0)
+					if(upgradePlayer3 == 0)
 					{
 					GameObject Arrow = (GameObject)Instantiate(bow, attackPoint.transform.position, Quaternion.Euler(0f, 0f, angle));
 	
@@ -90,7 +90,7 @@ public class PlayerController : MonoBehaviour
 					Vector3 newWeaponDir = Quaternion.AngleAxis(rotationZ, Vector3.forward) * new Vector3(0,1,1);
 					Arrow.GetComponent<Rigidbody2D>().AddForce(newWeaponDir*600);
 					}
-					else if(index3 > 0 && index3 < 3)
+					else if(upgradePlayer3 > 0 && upgradePlayer3 < 3)
 					{
 						GameObject Arrow = (GameObject)Instantiate(bow, attackPoint.transform.position, Quaternion.Euler(0f, 0f, angle));
 						GameObject Arrow1 = (GameObject)Instantiate(bow, attackPoint.transform.position, Quaternion.Euler(0f, 0f, angle));
@@ -105,7 +105,7 @@ public class PlayerController : MonoBehaviour
 						Arrow.GetComponent<Rigidbody2D>().AddForce(newWeaponDir*600);
 						Arrow1.GetComponent<Rigidbody2D>().AddForce(newWeaponDir1*600);
 					}
-					else if(index3 >= 3 && index3 < 5)
+					else if(upgradePlayer3 >= 3 && upgradePlayer3 < 5)
 					{
 						GameObject Arrow = (GameObject)Instantiate(bow, attackPoint.transform.position, Quaternion.Euler(0f, 0f, angle));
 						GameObject Arrow1 = (GameObject)Instantiate(bow, attackPoint.transform.position, Quaternion.Euler(0f, 0f, angle));
@@ -128,7 +128,7 @@ public class PlayerController : MonoBehaviour
 
 				case 2:
 				{
-					if(index3 == 0)
+					if(upgradePlayer3 == 0)
 					{
 						GameObject ArrowFire = (GameObject)Instantiate(bowFire, attackPoint.transform.position, Quaternion.Euler(0f, 0f, angle));
 						
@@ -137,7 +137,7 @@ public class PlayerController : MonoBehaviour
 						Vector3 newWeaponDir = Quaternion.AngleAxis(rotationZ, Vector3.forward) * new Vector3(0,1,1);
 						ArrowFire.GetComponent<Rigidbody2D>().AddForce(newWeaponDir*600);
 					}
-					else if(index3 > 0 && index3 < 3)
+					else if(upgradePlayer3 > 0 && upgradePlayer3 < 3)
 					{
 						GameObject ArrowFire = (GameObject)Instantiate(bowFire, attackPoint.transform.position, Quaternion.Euler(0f, 0f, angle));
 						GameObject ArrowFire1 = (GameObject)Instantiate(bowFire, attackPoint.transform.position, Quaternion.Euler(0f, 0f, angle));
@@ -150,7 +150,7 @@ public class PlayerController : MonoBehaviour
 						ArrowFire.GetComponent<Rigidbody2D>().AddForce(newWeaponDir*600);
 						ArrowFire1.GetComponent<Rigidbody2D>().AddForce(newWeaponDir1*600);
 					}
-					else if(index3 >= 3 && index3 < 5)
+					else if(upgradePlayer3 >= 3 && upgradePlayer3 < 5)
 					{
 						GameObject ArrowFire = (GameObject)Instantiate(bowFire, attackPoint.transform.position, Quaternion.Euler(0f, 0f, angle));
 						GameObject ArrowFire1 = (GameObject)Instantiate(bowFire, attackPoint.transform.position, Quaternion.Euler(0f, 0f, angle));
@@ -171,7 +171,7 @@ public class PlayerController : MonoBehaviour
 
 				case 3:
 				{
-					if(index3 == 0)
+					if(upgradePlayer3 == 0)
 					{
 						GameObject ArrowPoison = (GameObject)Instantiate(bowPoison, attackPoint.transform.position, Quaternion.Euler(0f, 0f, angle));
 						
@@ -180,7 +180,7 @@ public class PlayerController : MonoBehaviour
 						Vector3 newWeaponDir = Quaternion.AngleAxis(rotationZ, Vector3.forward) * new Vector3(0,1,1);
 						ArrowPoison.GetComponent<Rigidbody2D>().AddForce(newWeaponDir*600);
 					}
-					else if(index3 > 0 && index3 < 3)
+					else if(upgradePlayer3 > 0 && upgradePlayer3 < 3)
 					{
 						GameObject ArrowPoison = (GameObject)Instantiate(bowPoison, attackPoint.transform.position, Quaternion.Euler(0f, 0f, angle));
 						GameObject ArrowPoison1 = (GameObject)Instantiate(bowPoison, attackPoint.transform.position, Quaternion.Euler(0f, 0f, angle));
@@ -193,7 +193,7 @@ public class PlayerController : MonoBehaviour
 						ArrowPoison.GetComponent<Rigidbody2D>().AddForce(newWeaponDir*600);
 						ArrowPoison1.GetComponent<Rigidbody2D>().AddForce(newWeaponDir1*600);
 					}
-					else if(index3 >= 3 && index3 < 5)
+					else if(upgradePlayer3 >= 3 && upgradePlayer3 < 5)
 					{
 						GameObject ArrowPoison = (GameObject)Instantiate(bowPoison, attackPoint.transform.position, Quaternion.Euler(0f, 0f, angle));
 						GameObject ArrowPoison1 = (GameObject)Instantiate(bowPoison, attackPoint.transform.position, Quaternion.Euler(0f, 0f, angle));
@@ -214,7 +214,7 @@ public class PlayerController : MonoBehaviour
 
 				case 4:
 				{
-					if(index3 == 0)
+					if(upgradePlayer3 == 0)
 					{
 						GameObject ArrowIce = (GameObject)Instantiate(bowIce, attackPoint.transform.position, Quaternion.Euler(0f, 0f, angle));
 						
@@ -223,7 +223,7 @@ public class PlayerController : MonoBehaviour
 						Vector3 newWeaponDir = Quaternion.AngleAxis(rotationZ, Vector3.forward) * new Vector3(0,1,1);
 						ArrowIce.GetComponent<Rigidbody2D>().AddForce(newWeaponDir*600);
 					}
-					else if(index3 > 0 && index3 < 3)
+					else if(upgradePlayer3 > 0 && upgradePlayer3 < 3)
 					{
 						GameObject ArrowIce = (GameObject)Instantiate(bowIce, attackPoint.transform.position, Quaternion.Euler(0f, 0f, angle));
 						GameObject ArrowIce1 = (GameObject)Instantiate(bowIce, attackPoint.transform.position, Quaternion.Euler(0f, 0f, angle));
@@ -236,7 +236,7 @@ public class PlayerController : MonoBehaviour
 						ArrowIce.GetComponent<Rigidbody2D>().AddForce(newWeaponDir*600);
 						ArrowIce1.GetComponent<Rigidbody2D>().AddForce(newWeaponDir1*600);
 					}
-					else if(index3 >= 3 && index3 < 5)
+					else if(upgradePlayer3 >= 3 && upgradePlayer3 < 5)
 					{
 						GameObject ArrowIce = (GameObject)Instantiate(bowIce, attackPoint.transform.position, Quaternion.Euler(0f, 0f, angle));
 						GameObject ArrowIce1 = (GameObject)Instantiate(bowIce, attackPoint.transform.position, Quaternion.Euler(0f, 0f, angle));
