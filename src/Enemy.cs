@@ -68,13 +68,13 @@ public class Enemy : MonoBehaviour
 	int BowFire;
 	int BowPoison;
 	int UpgradeEffBow2;
-	int U2;
-	int count_U2=0;
+	int poisonBonus;
+	int poisonExtraStacks=0;
 	int totalPoison;
 	int TotalP;
 	int EffPoison;
 	int countPoison;
-	int Ct;
+	int poisonTicks;
 	int EffEnemy;
 	float time_countdownFire = 0;
 	int checkFire=0;
@@ -190,27 +190,27 @@ public class Enemy : MonoBehaviour
 
 		switch (UpgradeEffBow2) {
 		case 0:
-			U2=0;
-			count_U2=0;
+			poisonBonus=0;
+			poisonExtraStacks=0;
 			break;
 		case 1:
-			U2=50;
-			count_U2 = 2;
+			poisonBonus=50;
+			poisonExtraStacks = 2;
 			poisonStackPercent = 10;
 			break;
 		case 2:
-			U2=70;
-			count_U2 = 2;
+			poisonBonus=70;
+			poisonExtraStacks = 2;
 			poisonStackPercent = 15;
 			break;
 		case 3:
-			U2=100;
-			count_U2 = 3;
+			poisonBonus=100;
+			poisonExtraStacks = 3;
 			poisonStackPercent = 20;
 			break;
 		case 4:
-			U2=150;
-			count_U2 = 5;
+			poisonBonus=150;
+			poisonExtraStacks = 5;
 			poisonStackPercent = 30;
 			break;
 	}
@@ -252,7 +252,7 @@ public class Enemy : MonoBehaviour
 		}
 		// The poison tick is the bow level base plus the poison-effect upgrade bonus. Example:
 		// level 2 with effect 3 gives 120 + 100 = 220.
-		totalPoison = EffPoison+U2;
+		totalPoison = EffPoison+poisonBonus;
 		// Stage bands scale the status effects. On stages 11-20 and 31-40 poison is cut to 1 per
 		// tick. Ice shatter damage drops to 20% on stages 11-30. Fire drops to 60% on stages
 		// 21-40. Stages 31-40 also raise walking speed by 1.8x. These run in integer arithmetic,
@@ -674,8 +674,8 @@ public class Enemy : MonoBehaviour
                 case 6:
                     //spawn
 
-                    GameObject xxx = (GameObject)Instantiate(Lance, transform.Find("attackPoint").transform.position, Quaternion.identity);
-                    xxx.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 250);
+                    GameObject lance = (GameObject)Instantiate(Lance, transform.Find("attackPoint").transform.position, Quaternion.identity);
+                    lance.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 250);
                     break;
                 case 7:
 
@@ -686,13 +686,13 @@ public class Enemy : MonoBehaviour
                         //dog
                         if (GameManager.GetInstance().stage < 40)
                         {
-                            GameObject dd = (GameObject)Instantiate(dog, transform.position, Quaternion.identity);
-                            GameManager.GetInstance().AllEnemy.Add(dd);
+                            GameObject summoned = (GameObject)Instantiate(dog, transform.position, Quaternion.identity);
+                            GameManager.GetInstance().AllEnemy.Add(summoned);
                         }
                         else
                         {
-                            GameObject dd = (GameObject)Instantiate(GiantMonster, transform.position, Quaternion.identity);
-                            GameManager.GetInstance().AllEnemy.Add(dd);
+                            GameObject summoned = (GameObject)Instantiate(GiantMonster, transform.position, Quaternion.identity);
+                            GameManager.GetInstance().AllEnemy.Add(summoned);
                         }
                         // After a summon, current_time resets half a second later. Update switches
                         // back to "attack" once current_time passes 4, so this sets the gap
@@ -755,8 +755,8 @@ public class Enemy : MonoBehaviour
                    
                     if(state.ToString()=="attack")
                     {
-                        GameObject d1 = (GameObject)Instantiate(BulletBoss4, new Vector3(transform.position.x - 2.5f, transform.position.y + 0.8f, 0), Quaternion.identity);
-                        d1.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 150);
+                        GameObject attackBullet = (GameObject)Instantiate(BulletBoss4, new Vector3(transform.position.x - 2.5f, transform.position.y + 0.8f, 0), Quaternion.identity);
+                        attackBullet.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 150);
                         // The parity of attackOfBoss4 alternates between "attack" and "attack2" in
                         // Update. Resetting current_time starts that animation's 2 or 2.5 second
                         // wait.
@@ -765,16 +765,16 @@ public class Enemy : MonoBehaviour
                     }
                     else if(state.ToString()=="attack2")
                     {
-                        GameObject f1 = (GameObject)Instantiate(BulletBoss4, transform.Find("attack").transform.position, Quaternion.identity);
-                        f1.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 180);
+                        GameObject attack2Bullet = (GameObject)Instantiate(BulletBoss4, transform.Find("attack").transform.position, Quaternion.identity);
+                        attack2Bullet.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 180);
                         attackOfBoss4++;
                         current_time = 0;
                     }
                     break;
                 case 13:
                     //laser spawn
-                    GameObject e1 = (GameObject)Instantiate(BulletBoss5, transform.Find("attack").transform.position, Quaternion.Euler(0, 0, -40f));
-                    e1.GetComponent<Rigidbody2D>().AddForce(new Vector3(-1.5f, -0.4f, 0) * 100);
+                    GameObject laser = (GameObject)Instantiate(BulletBoss5, transform.Find("attack").transform.position, Quaternion.Euler(0, 0, -40f));
+                    laser.GetComponent<Rigidbody2D>().AddForce(new Vector3(-1.5f, -0.4f, 0) * 100);
                     break;
                 default:
                     break;
@@ -795,8 +795,8 @@ public class Enemy : MonoBehaviour
 				// head-zone range, on x for types 0-2 and on y for the others.
 				if ((BowPosition.x > -0.7f && BowPosition.x < -0.25f))
 				{
-					GameObject Ice= (GameObject)Instantiate(iconHeadshot, new Vector3(transform.position.x-1, transform.position.y+1,0), Quaternion.identity);
-					Destroy (Ice, 0.3f);
+					GameObject headshotIcon= (GameObject)Instantiate(iconHeadshot, new Vector3(transform.position.x-1, transform.position.y+1,0), Quaternion.identity);
+					Destroy (headshotIcon, 0.3f);
 					if (phantramheadShot < headshotChance) {
 						healthMax -= dame * 3;
 						GameObject critText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
@@ -806,199 +806,199 @@ public class Enemy : MonoBehaviour
 						LeanTween.scale(critText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
 					}	else {
 						healthMax -= dame*2;
-						GameObject de =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-						de.GetComponent<TextMeshDamage> ().Blood = dame*2;
-						de.GetComponent<TextMeshDamage> ().a = WhiteData;
-						de.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-						LeanTween.scale(de.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+						GameObject doubleText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+						doubleText.GetComponent<TextMeshDamage> ().Blood = dame*2;
+						doubleText.GetComponent<TextMeshDamage> ().a = WhiteData;
+						doubleText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+						LeanTween.scale(doubleText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
 					}
 				}
 				else{
 					healthMax -= dame;
-					GameObject fds =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-					fds.GetComponent<TextMeshDamage> ().Blood = dame;
-					fds.GetComponent<TextMeshDamage> ().a = WhiteData;
-					fds.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+					GameObject normalText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+					normalText.GetComponent<TextMeshDamage> ().Blood = dame;
+					normalText.GetComponent<TextMeshDamage> ().a = WhiteData;
+					normalText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
 				}
                 break;
             case 1:
 				if ((BowPosition.x > -0.8f && BowPosition.x < -0.35f))
 				{
-					GameObject c5= (GameObject)Instantiate(iconHeadshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
-					Destroy (c5, 0.3f);
+					GameObject headshotIcon= (GameObject)Instantiate(iconHeadshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
+					Destroy (headshotIcon, 0.3f);
 					if (phantramheadShot < headshotChance) {
 						healthMax -= dame * 3;
-						GameObject yred =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-						yred.GetComponent<TextMeshDamage> ().Blood = dame * 3;
-						yred.GetComponent<TextMeshDamage> ().a = WhiteData;
-						yred.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-						LeanTween.scale(yred.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+						GameObject critText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+						critText.GetComponent<TextMeshDamage> ().Blood = dame * 3;
+						critText.GetComponent<TextMeshDamage> ().a = WhiteData;
+						critText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+						LeanTween.scale(critText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
 					}	else {
 						healthMax -= dame*2;
-						GameObject de =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-						de.GetComponent<TextMeshDamage> ().Blood = dame*2;
-						de.GetComponent<TextMeshDamage> ().a = WhiteData;
-						de.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-						LeanTween.scale(de.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+						GameObject doubleText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+						doubleText.GetComponent<TextMeshDamage> ().Blood = dame*2;
+						doubleText.GetComponent<TextMeshDamage> ().a = WhiteData;
+						doubleText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+						LeanTween.scale(doubleText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
 					}
 				}
 				else{
 					healthMax -= dame;
-					GameObject fds =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-					fds.GetComponent<TextMeshDamage> ().Blood = dame;
-					fds.GetComponent<TextMeshDamage> ().a = WhiteData;
-					fds.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+					GameObject normalText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+					normalText.GetComponent<TextMeshDamage> ().Blood = dame;
+					normalText.GetComponent<TextMeshDamage> ().a = WhiteData;
+					normalText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
 				}
                 break;
             case 2:
 				if ((BowPosition.x > -1f && BowPosition.x < -0.63f))
 				{
-					GameObject c16= (GameObject)Instantiate(iconHeadshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
-					Destroy (c16, 0.3f);
+					GameObject headshotIcon= (GameObject)Instantiate(iconHeadshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
+					Destroy (headshotIcon, 0.3f);
 					if (phantramheadShot < headshotChance) {
 						healthMax -= dame * 3;
-						GameObject red7 =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-						red7.GetComponent<TextMeshDamage> ().Blood = dame * 3;
-						red7.GetComponent<TextMeshDamage> ().a = WhiteData;
-						red7.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-						LeanTween.scale(red7.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+						GameObject critText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+						critText.GetComponent<TextMeshDamage> ().Blood = dame * 3;
+						critText.GetComponent<TextMeshDamage> ().a = WhiteData;
+						critText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+						LeanTween.scale(critText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
 					}	else {
 						healthMax -= dame*2;
-						GameObject d53 =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-						d53.GetComponent<TextMeshDamage> ().Blood = dame*2;
-						d53.GetComponent<TextMeshDamage> ().a = WhiteData;
-						d53.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-						LeanTween.scale(d53.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+						GameObject doubleText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+						doubleText.GetComponent<TextMeshDamage> ().Blood = dame*2;
+						doubleText.GetComponent<TextMeshDamage> ().a = WhiteData;
+						doubleText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+						LeanTween.scale(doubleText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
 					}
 				}
 				else{
 					healthMax -= dame;
-					GameObject fdsd =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-					fdsd.GetComponent<TextMeshDamage> ().Blood = dame;
-					fdsd.GetComponent<TextMeshDamage> ().a = WhiteData;
-					fdsd.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+					GameObject normalText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+					normalText.GetComponent<TextMeshDamage> ().Blood = dame;
+					normalText.GetComponent<TextMeshDamage> ().a = WhiteData;
+					normalText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
 				}
                 break;
             case 3:
                 if (BowPosition.y < 0.35)
                 {
-					GameObject c3= (GameObject)Instantiate(iconHeadshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
-					Destroy (c3, 0.3f);
+					GameObject headshotIcon= (GameObject)Instantiate(iconHeadshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
+					Destroy (headshotIcon, 0.3f);
 					if (phantramheadShot < headshotChance) {
 						healthMax -= dame * 3;
-						GameObject yred =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-						yred.GetComponent<TextMeshDamage> ().Blood = dame * 3;
-						yred.GetComponent<TextMeshDamage> ().a = WhiteData;
-						yred.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-						LeanTween.scale(yred.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+						GameObject critText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+						critText.GetComponent<TextMeshDamage> ().Blood = dame * 3;
+						critText.GetComponent<TextMeshDamage> ().a = WhiteData;
+						critText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+						LeanTween.scale(critText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
 					}	else {
 						healthMax -= dame*2;
-						GameObject de =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-						de.GetComponent<TextMeshDamage> ().Blood = dame*2;
-						de.GetComponent<TextMeshDamage> ().a = WhiteData;
-						de.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-						LeanTween.scale(de.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+						GameObject doubleText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+						doubleText.GetComponent<TextMeshDamage> ().Blood = dame*2;
+						doubleText.GetComponent<TextMeshDamage> ().a = WhiteData;
+						doubleText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+						LeanTween.scale(doubleText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
 					}
                 }else if (BowPosition.y >0.54f && BowPosition.y<0.58f)
                 {
-					GameObject c17= (GameObject)Instantiate(iconBirdshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
-					Destroy (c17, 0.3f);
+					GameObject birdshotIcon= (GameObject)Instantiate(iconBirdshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
+					Destroy (birdshotIcon, 0.3f);
 					healthMax -= dame*2;
-					GameObject d32 =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-					d32.GetComponent<TextMeshDamage> ().Blood = dame*2;
-					d32.GetComponent<TextMeshDamage> ().a = WhiteData;
-					d32.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-					LeanTween.scale(d32.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+					GameObject doubleText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+					doubleText.GetComponent<TextMeshDamage> ().Blood = dame*2;
+					doubleText.GetComponent<TextMeshDamage> ().a = WhiteData;
+					doubleText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+					LeanTween.scale(doubleText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
                 }
 				else{
 					healthMax -= dame;
-					GameObject fdsf =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-					fdsf.GetComponent<TextMeshDamage> ().Blood = dame;
-					fdsf.GetComponent<TextMeshDamage> ().a = WhiteData;
-					fdsf.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+					GameObject normalText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+					normalText.GetComponent<TextMeshDamage> ().Blood = dame;
+					normalText.GetComponent<TextMeshDamage> ().a = WhiteData;
+					normalText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
 				}
                 break;
             case 4:
                 if (BowPosition.y >0.5f && BowPosition.y<0.58f)
                 {
-					GameObject c18= (GameObject)Instantiate(iconBirdshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
-					Destroy (c18, 0.3f);
+					GameObject birdshotIcon= (GameObject)Instantiate(iconBirdshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
+					Destroy (birdshotIcon, 0.3f);
 					healthMax -= dame * 2;
-					GameObject d29 =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-					d29.GetComponent<TextMeshDamage> ().Blood = dame*2;
-					d29.GetComponent<TextMeshDamage> ().a = WhiteData;
-					d29.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-					LeanTween.scale(d29.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+					GameObject doubleText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+					doubleText.GetComponent<TextMeshDamage> ().Blood = dame*2;
+					doubleText.GetComponent<TextMeshDamage> ().a = WhiteData;
+					doubleText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+					LeanTween.scale(doubleText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
                 }
 				else{
 					healthMax -= dame;
-					GameObject fdss =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-					fdss.GetComponent<TextMeshDamage> ().Blood = dame;
-					fdss.GetComponent<TextMeshDamage> ().a = WhiteData;
-					fdss.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+					GameObject normalText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+					normalText.GetComponent<TextMeshDamage> ().Blood = dame;
+					normalText.GetComponent<TextMeshDamage> ().a = WhiteData;
+					normalText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
 				}
                 break;
             case 5:
                 if (BowPosition.y >0.5f && BowPosition.y<0.58f)
                 {
-					GameObject c19= (GameObject)Instantiate(iconBirdshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
-					Destroy (c19, 0.3f);
+					GameObject birdshotIcon= (GameObject)Instantiate(iconBirdshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
+					Destroy (birdshotIcon, 0.3f);
 					healthMax -= dame * 2;
-					GameObject gf =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-					gf.GetComponent<TextMeshDamage> ().Blood = dame*2;
-					gf.GetComponent<TextMeshDamage> ().a = WhiteData;
-					gf.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-					LeanTween.scale(gf.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+					GameObject doubleText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+					doubleText.GetComponent<TextMeshDamage> ().Blood = dame*2;
+					doubleText.GetComponent<TextMeshDamage> ().a = WhiteData;
+					doubleText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+					LeanTween.scale(doubleText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
                 }
 				else{
 					healthMax -= dame;
-					GameObject fgd =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-					fgd.GetComponent<TextMeshDamage> ().Blood = dame;
-					fgd.GetComponent<TextMeshDamage> ().a = WhiteData;
-					fgd.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+					GameObject normalText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+					normalText.GetComponent<TextMeshDamage> ().Blood = dame;
+					normalText.GetComponent<TextMeshDamage> ().a = WhiteData;
+					normalText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
 				}
                 break;
             case 6:
                 if ((BowPosition.y > 0.11f && BowPosition.y < 0.46f))
                 {
-					GameObject c20= (GameObject)Instantiate(iconHeadshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
-					Destroy (c20, 0.3f);
+					GameObject headshotIcon= (GameObject)Instantiate(iconHeadshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
+					Destroy (headshotIcon, 0.3f);
 					if (phantramheadShot < headshotChance) {
 						healthMax -= dame * 3;
-						GameObject red1 =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-						red1.GetComponent<TextMeshDamage> ().Blood = dame * 3;
-						red1.GetComponent<TextMeshDamage> ().a = WhiteData;
-						red1.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-						LeanTween.scale(red1.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+						GameObject critText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+						critText.GetComponent<TextMeshDamage> ().Blood = dame * 3;
+						critText.GetComponent<TextMeshDamage> ().a = WhiteData;
+						critText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+						LeanTween.scale(critText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
 					}	else {
 						healthMax -= dame*2;
-						GameObject de =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-						de.GetComponent<TextMeshDamage> ().Blood = dame*2;
-						de.GetComponent<TextMeshDamage> ().a = WhiteData;
-						de.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-						LeanTween.scale(de.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+						GameObject doubleText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+						doubleText.GetComponent<TextMeshDamage> ().Blood = dame*2;
+						doubleText.GetComponent<TextMeshDamage> ().a = WhiteData;
+						doubleText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+						LeanTween.scale(doubleText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
 					}
                 }
 				else{
 					healthMax -= dame;
-					GameObject ee =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-					ee.GetComponent<TextMeshDamage> ().Blood = dame;
-					ee.GetComponent<TextMeshDamage> ().a = WhiteData;
-					ee.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+					GameObject normalText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+					normalText.GetComponent<TextMeshDamage> ().Blood = dame;
+					normalText.GetComponent<TextMeshDamage> ().a = WhiteData;
+					normalText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
 				}
                 break;
             case 7:
                 if (BowPosition.y >0.2f && BowPosition.y<0.37f)
                 {
-					GameObject c21= (GameObject)Instantiate(iconHeadshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
-					Destroy (c21, 0.3f);
+					GameObject headshotIcon= (GameObject)Instantiate(iconHeadshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
+					Destroy (headshotIcon, 0.3f);
 					if (phantramheadShot < headshotChance) {
 						healthMax -= dame * 3;
-						GameObject belcoga =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-						belcoga.GetComponent<TextMeshDamage> ().Blood = dame * 3;
-						belcoga.GetComponent<TextMeshDamage> ().a = WhiteData;
-						belcoga.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-						LeanTween.scale(belcoga.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+						GameObject critText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+						critText.GetComponent<TextMeshDamage> ().Blood = dame * 3;
+						critText.GetComponent<TextMeshDamage> ().a = WhiteData;
+						critText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+						LeanTween.scale(critText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
 					}	else {
 						healthMax -= dame*2;
 						GameObject doubleText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
@@ -1019,134 +1019,134 @@ public class Enemy : MonoBehaviour
             case 8:
 				if (BowPosition.y >0.2f && BowPosition.y<0.37f)
                 {
-					GameObject c22= (GameObject)Instantiate(iconHeadshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
-					Destroy (c22, 0.3f);
+					GameObject headshotIcon= (GameObject)Instantiate(iconHeadshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
+					Destroy (headshotIcon, 0.3f);
 					if (phantramheadShot < headshotChance) {
 						healthMax -= dame * 3;
-						GameObject re =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-						re.GetComponent<TextMeshDamage> ().Blood = dame * 3;
-						re.GetComponent<TextMeshDamage> ().a = WhiteData;
-						re.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-						LeanTween.scale(re.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+						GameObject critText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+						critText.GetComponent<TextMeshDamage> ().Blood = dame * 3;
+						critText.GetComponent<TextMeshDamage> ().a = WhiteData;
+						critText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+						LeanTween.scale(critText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
 					}	else {
 						healthMax -= dame*2;
-						GameObject por =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-						por.GetComponent<TextMeshDamage> ().Blood = dame*2;
-						por.GetComponent<TextMeshDamage> ().a = WhiteData;
-						por.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-						LeanTween.scale(por.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+						GameObject doubleText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+						doubleText.GetComponent<TextMeshDamage> ().Blood = dame*2;
+						doubleText.GetComponent<TextMeshDamage> ().a = WhiteData;
+						doubleText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+						LeanTween.scale(doubleText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
 					}
                 }
 				else{
 					healthMax -= dame;
-					GameObject poi =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-					poi.GetComponent<TextMeshDamage> ().Blood = dame;
-					poi.GetComponent<TextMeshDamage> ().a = WhiteData;
-					poi.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+					GameObject normalText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+					normalText.GetComponent<TextMeshDamage> ().Blood = dame;
+					normalText.GetComponent<TextMeshDamage> ().a = WhiteData;
+					normalText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
 				}
                 break;
             case 9:
 				if (BowPosition.y >0.1f && BowPosition.y<0.55f)
                 {
-					GameObject c23= (GameObject)Instantiate(iconHeadshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
-					Destroy (c23, 0.3f);
+					GameObject headshotIcon= (GameObject)Instantiate(iconHeadshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
+					Destroy (headshotIcon, 0.3f);
 					if (phantramheadShot < headshotChance) {
 						healthMax -= dame * 3;
-						GameObject jg =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-						jg.GetComponent<TextMeshDamage> ().Blood = dame * 3;
-						jg.GetComponent<TextMeshDamage> ().a = WhiteData;
-						jg.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-						LeanTween.scale(jg.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+						GameObject critText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+						critText.GetComponent<TextMeshDamage> ().Blood = dame * 3;
+						critText.GetComponent<TextMeshDamage> ().a = WhiteData;
+						critText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+						LeanTween.scale(critText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
 					}	else {
 						healthMax -= dame*2;
-						GameObject tre =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-						tre.GetComponent<TextMeshDamage> ().Blood = dame*2;
-						tre.GetComponent<TextMeshDamage> ().a = WhiteData;
-						tre.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-						LeanTween.scale(tre.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+						GameObject doubleText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+						doubleText.GetComponent<TextMeshDamage> ().Blood = dame*2;
+						doubleText.GetComponent<TextMeshDamage> ().a = WhiteData;
+						doubleText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+						LeanTween.scale(doubleText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
 					}
                 }
 				else{
 					healthMax -= dame;
-					GameObject tye =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 1f, 0), Quaternion.identity);
-					tye.GetComponent<TextMeshDamage> ().Blood = dame;
-					tye.GetComponent<TextMeshDamage> ().a = WhiteData;
-					tye.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+					GameObject normalText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 1f, 0), Quaternion.identity);
+					normalText.GetComponent<TextMeshDamage> ().Blood = dame;
+					normalText.GetComponent<TextMeshDamage> ().a = WhiteData;
+					normalText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
 				}
                 break;
             //boss
             case 10:
                 if (BowPosition.y > 0.25f && BowPosition.y < 0.64f)
                 {
-					GameObject c24= (GameObject)Instantiate(iconHeadshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
-					Destroy (c24, 0.3f);
+					GameObject headshotIcon= (GameObject)Instantiate(iconHeadshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
+					Destroy (headshotIcon, 0.3f);
 					if (phantramheadShot < headshotChance) {
 						healthMax -= dame * 3;
-						GameObject klk =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-						klk.GetComponent<TextMeshDamage> ().Blood = dame * 3;
-						klk.GetComponent<TextMeshDamage> ().a = WhiteData;
-						klk.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-						LeanTween.scale(klk.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+						GameObject critText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+						critText.GetComponent<TextMeshDamage> ().Blood = dame * 3;
+						critText.GetComponent<TextMeshDamage> ().a = WhiteData;
+						critText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+						LeanTween.scale(critText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
 					}	else {
 						healthMax -= dame*2;
-						GameObject yuy =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-						yuy.GetComponent<TextMeshDamage> ().Blood = dame*2;
-						yuy.GetComponent<TextMeshDamage> ().a = WhiteData;
-						yuy.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-						LeanTween.scale(yuy.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+						GameObject doubleText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+						doubleText.GetComponent<TextMeshDamage> ().Blood = dame*2;
+						doubleText.GetComponent<TextMeshDamage> ().a = WhiteData;
+						doubleText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+						LeanTween.scale(doubleText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
 					}
                 }
 				else{
 					healthMax -= dame;
-					GameObject uiou =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 2.5f, 0), Quaternion.identity);
-					uiou.GetComponent<TextMeshDamage> ().Blood = dame;
-					uiou.GetComponent<TextMeshDamage> ().a = WhiteData;
-					uiou.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+					GameObject normalText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 2.5f, 0), Quaternion.identity);
+					normalText.GetComponent<TextMeshDamage> ().Blood = dame;
+					normalText.GetComponent<TextMeshDamage> ().a = WhiteData;
+					normalText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
 				}
                 break;
             case 11:
                 if (BowPosition.y > 0.35f && BowPosition.y < 0.6f)
                 {
-					GameObject c25= (GameObject)Instantiate(iconHeadshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
-					Destroy (c25, 0.3f);
+					GameObject headshotIcon= (GameObject)Instantiate(iconHeadshot, new Vector3(transform.position.x-0.6f, transform.position.y+0.8f,0), Quaternion.identity);
+					Destroy (headshotIcon, 0.3f);
 					if (phantramheadShot < headshotChance) {
 						healthMax -= dame * 3;
-						GameObject ooi =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-						ooi.GetComponent<TextMeshDamage> ().Blood = dame * 3;
-						ooi.GetComponent<TextMeshDamage> ().a = WhiteData;
-						ooi.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-						LeanTween.scale(ooi.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+						GameObject critText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+						critText.GetComponent<TextMeshDamage> ().Blood = dame * 3;
+						critText.GetComponent<TextMeshDamage> ().a = WhiteData;
+						critText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+						LeanTween.scale(critText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
 					}	else {
 						healthMax -= dame*2;
-						GameObject rwr =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
-						rwr.GetComponent<TextMeshDamage> ().Blood = dame*2;
-						rwr.GetComponent<TextMeshDamage> ().a = WhiteData;
-						rwr.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
-						LeanTween.scale(rwr.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
+						GameObject doubleText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 0.5f, 0), Quaternion.identity);
+						doubleText.GetComponent<TextMeshDamage> ().Blood = dame*2;
+						doubleText.GetComponent<TextMeshDamage> ().a = WhiteData;
+						doubleText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+						LeanTween.scale(doubleText.gameObject,new Vector3 (1.5f, 1.5f, 0), 0.2f).setLoopPingPong (1);
 					}
                 }
 				else{
 					healthMax -= dame;
-					GameObject yroy =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 2.5f, 0), Quaternion.identity);
-					yroy.GetComponent<TextMeshDamage> ().Blood = dame;
-					yroy.GetComponent<TextMeshDamage> ().a = WhiteData;
-					yroy.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+					GameObject normalText =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 2.5f, 0), Quaternion.identity);
+					normalText.GetComponent<TextMeshDamage> ().Blood = dame;
+					normalText.GetComponent<TextMeshDamage> ().a = WhiteData;
+					normalText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
 				}
                 break;
             // Bosses 12 and 13 have no weak spot and always take plain damage.
             case 12:
 				healthMax -= dame;
-				GameObject frrydy=(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 2.5f, 0), Quaternion.identity);
-				frrydy.GetComponent<TextMeshDamage> ().Blood = dame;
-				frrydy.GetComponent<TextMeshDamage> ().a = WhiteData;
-				frrydy.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+				GameObject boss12Text=(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 2.5f, 0), Quaternion.identity);
+				boss12Text.GetComponent<TextMeshDamage> ().Blood = dame;
+				boss12Text.GetComponent<TextMeshDamage> ().a = WhiteData;
+				boss12Text.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
                 break;
             case 13:
 				healthMax -= dame;
-				GameObject jhi =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 2.5f, 0), Quaternion.identity);
-				jhi.GetComponent<TextMeshDamage> ().Blood = dame;
-				jhi.GetComponent<TextMeshDamage> ().a = WhiteData;
-				jhi.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+				GameObject boss13Text =(GameObject)Instantiate(systemBlood, transform.position + new Vector3 (0, 2.5f, 0), Quaternion.identity);
+				boss13Text.GetComponent<TextMeshDamage> ().Blood = dame;
+				boss13Text.GetComponent<TextMeshDamage> ().a = WhiteData;
+				boss13Text.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
                 break;
         }
         // Only arrow deaths trigger the tutorial step here, moving it from 3 to 4.
@@ -1213,10 +1213,10 @@ public class Enemy : MonoBehaviour
 	void Fire_enemy(){
 		if(!checkDeath){
 			healthMax -= EffEnemy;
-			GameObject re =(GameObject)Instantiate(systemBlood, transform.position, Quaternion.identity);
-			re.GetComponent<TextMeshDamage> ().Blood = EffEnemy;
-			re.GetComponent<TextMeshDamage> ().a = RedData;
-			re.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+			GameObject red =(GameObject)Instantiate(systemBlood, transform.position, Quaternion.identity);
+			red.GetComponent<TextMeshDamage> ().Blood = EffEnemy;
+			red.GetComponent<TextMeshDamage> ().a = RedData;
+			red.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
 			// The burn re-arms itself only while the enemy is alive.
 			Invoke ("Fire_enemy", time_countdownFire);
 		}
@@ -1233,32 +1233,32 @@ public class Enemy : MonoBehaviour
 		// start a new poison loop. The existing loop only picks up extra stacks.
 		if (checkFire == 0) {
 			Invoke ("Poison_enemy", 0);
-			Ct = 0;
+			poisonTicks = 0;
 		}
-		// Stacks are capped at count_U2 + 1, because checkFire keeps counting up while it is still
-		// <= count_U2.
-		if (checkFire <= count_U2) {
+		// Stacks are capped at poisonExtraStacks + 1, because checkFire keeps counting up while it
+		// is still <= poisonExtraStacks.
+		if (checkFire <= poisonExtraStacks) {
 			checkFire++;
 		}
 	}
 	void Poison_enemy(){
-		if(Ct<countPoison && !checkDeath)
+		if(poisonTicks<countPoison && !checkDeath)
 		{
-			int Eff=0;
+			int stackBonus=0;
 			// Each stacked poison hit beyond the first adds poisonStackPercent of the base tick.
-			// Example: totalPoison 250, poisonStackPercent 20 and checkFire 3 give Eff =
+			// Example: totalPoison 250, poisonStackPercent 20 and checkFire 3 give stackBonus =
 			// 2*250*20/100 = 100, so each tick does 350.
-			Eff = (checkFire - 1) * totalPoison*poisonStackPercent / 100;
-			healthMax -= totalPoison+Eff;
+			stackBonus = (checkFire - 1) * totalPoison*poisonStackPercent / 100;
+			healthMax -= totalPoison+stackBonus;
 			GameObject violet =(GameObject)Instantiate(systemBlood, transform.position, Quaternion.identity);
-			violet.GetComponent<TextMeshDamage> ().Blood = totalPoison+Eff;
+			violet.GetComponent<TextMeshDamage> ().Blood = totalPoison+stackBonus;
 			violet.GetComponent<TextMeshDamage> ().a = VioletData;
 			violet.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
 			Invoke ("Poison_enemy", 0.6f);
 			GetComponent<SkeletonAnimation>().skeleton.r = 0;
 			GetComponent<SkeletonAnimation> ().skeleton.g = 1;
 			GetComponent<SkeletonAnimation> ().skeleton.b = 0.55f;
-			Ct++;
+			poisonTicks++;
 		}else{
 			GetComponent<SkeletonAnimation> ().skeleton.r = 1;
 			GetComponent<SkeletonAnimation> ().skeleton.g = 1;
@@ -1404,7 +1404,7 @@ public class Enemy : MonoBehaviour
 
 	IEnumerator InstanceBullet(){
 		yield return new WaitForSeconds (0.5f);
-		GameObject dfff = (GameObject)Instantiate(BulletBoss3, transform.Find("attack").transform.position, Quaternion.identity);
+		Instantiate(BulletBoss3, transform.Find("attack").transform.position, Quaternion.identity);
 	}
 
 	void redamage()
@@ -1429,10 +1429,10 @@ public class Enemy : MonoBehaviour
     public void phandam(int dam)
     {
         healthMax -= dam;
-		GameObject rteyh =(GameObject)Instantiate(systemBlood, transform.position, Quaternion.identity);
-		rteyh.GetComponent<TextMeshDamage> ().Blood = dam;
-		rteyh.GetComponent<TextMeshDamage> ().a = WhiteData;
-		rteyh.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
+		GameObject reflectText =(GameObject)Instantiate(systemBlood, transform.position, Quaternion.identity);
+		reflectText.GetComponent<TextMeshDamage> ().Blood = dam;
+		reflectText.GetComponent<TextMeshDamage> ().a = WhiteData;
+		reflectText.GetComponent<Rigidbody2D>().AddForce(Vector2.up*30);
 		if (healthMax <= 0)
 		{
 			checkDeath = true;
