@@ -25,14 +25,14 @@ public class TowerManager : MonoBehaviour
     public GameObject systemEndless;
     public GameObject[] systemStarEndless;
     private bool isLose;
-    private bool isFatherLose;
+    private bool isDefeated;
     #endregion
 
     #region Methods
     void Start()
     {
         AndroidAdMobController.instance.LoadInterstitialAd();
-        tower = VariableSave.key_tower; ;
+        tower = VariableSave.key_tower;
         switch (tower)
         {
             // Tower upgrade levels 0 to 4 give 1000 to 3000 health. Any other value keeps the
@@ -68,14 +68,14 @@ public class TowerManager : MonoBehaviour
     public void get_dameEnemy(int damage)
     {
         GameManager.GetInstance().healthTower = GameManager.GetInstance().healthTower - damage;
-        // isFatherLose makes the loss logic run only once, even if more hits arrive after health
+        // isDefeated makes the loss logic run only once, even if more hits arrive after health
         // reaches 0.
         if (GameManager.GetInstance().healthTower <= 0)
         {
             GameManager.GetInstance().healthTower = 0;
-            if (!isFatherLose)
+            if (!isDefeated)
             {
-                isFatherLose = true;
+                isDefeated = true;
                 gameObject.GetComponent<SkeletonAnimation>().AnimationName = "bi thua";
                 // Stages 51 and above are endless mode. They score stars instead of showing the
                 // loss screen.
@@ -103,7 +103,7 @@ public class TowerManager : MonoBehaviour
     {
         gameObject.GetComponent<SkeletonAnimation>().AnimationName = "bi danh";
         yield return new WaitForSeconds(0.2f);
-        if (!isFatherLose)
+        if (!isDefeated)
         {
             gameObject.GetComponent<SkeletonAnimation>().AnimationName = "dung im";
         }
