@@ -4,7 +4,7 @@ public class WallManager : MonoBehaviour {
     private int wall;
     private int healthWall;
     public tk2dClippedSprite healthWallClip;
-    private int localhealth;
+    private int startHealth;
     /// <summary>
     /// Wall level 0 removes the wall; levels 1 to 4 give 2000 to 5000 health.
     /// </summary>
@@ -27,7 +27,7 @@ public class WallManager : MonoBehaviour {
                 healthWall = 5000;
                 break;
         }
-        localhealth = healthWall;
+        startHealth = healthWall;
     }
     void Update () {
 	    
@@ -35,7 +35,7 @@ public class WallManager : MonoBehaviour {
     public void get_hit_enemy(int dame) {
         healthWall = healthWall - dame;
         // Slides the bar by the hit's share of starting health: 300 damage on 3000 moves it 0.1.
-        healthWallClip.ClipRect = new Rect(healthWallClip.ClipRect.x - (float)dame / (float)localhealth, 0, 1, 1);
+        healthWallClip.ClipRect = new Rect(healthWallClip.ClipRect.x - (float)dame / startHealth, 0, 1, 1);
         if (healthWall <= 0)
             Destroy(this.gameObject);
     }
