@@ -32,8 +32,6 @@ public class SelectHeroManager : MonoBehaviour
 
     private string PublisherName = "Sample Studio";
 
-    private static Action<string> wr;
-
     private void Start()
     {
         // A tutorial index of 1 means the first step: show the pointer hand on the battle button.
@@ -64,7 +62,7 @@ public class SelectHeroManager : MonoBehaviour
         LeanTween.moveY(profile, 0, 0.5f);
         LeanTween.moveLocalX(bg_stone, -1.9f, 0.5f);
         // key_sound 1 means sound is on. Any other value shows the off state.
-        if ((sound == 1))
+        if (sound == 1)
         {
             SoundOff.SetActive(false);
             SoundOn.SetActive(true);

@@ -136,8 +136,6 @@ public class UpgradeManager : MonoBehaviour
 
 	public GameObject _handBow;
 
-	private static Dictionary<string, int> wt;
-
 	private void Start()
 	{
 		// Reset to normal speed because the star-counter blink in fade waits with WaitForSeconds,
