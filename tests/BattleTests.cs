@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The jobs of the battle: shooting, arrow hits, enemies, missiles, the tower, the wall, the tower's attack and
+/// What the battle does: shooting, arrow hits, enemies, missiles, the tower, the wall, the tower's attack and
 /// the damage numbers.
 /// </summary>
 public class BattleTests : Play

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules that the battle's jobs rest on.
+/// The rules that the battle rests on.
 /// </summary>
 public class RuleTests : Play
 {

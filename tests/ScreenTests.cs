@@ -5,7 +5,7 @@ using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>
-/// The jobs of the screens before the battle: saving, the hero screen, the map, the reward dialog, the checkpoint
+/// What the screens before the battle do: saving, the hero screen, the map, the reward dialog, the checkpoint
 /// screen, the upgrades, the shop, the purchases and the interstitial.
 /// </summary>
 public class ScreenTests : Play
